@@ -38,7 +38,7 @@ namespace HIS.Cloud.Repo.Repository
             // ordering, so with several matches the pick is not fixed; null when none match.
             var leadStatus =  await _context.CrmLeadStatuses
                 .Where(x => x.StatusName.Contains("New") && x.IsActive == true && x.IsDelete == false)
-                .Select(x => x.Id).FirstOrDefaultAsync();
+                .Select(x => (Guid?)x.Id).FirstOrDefaultAsync();
             return leadStatus;
         }
 
@@ -48,7 +48,7 @@ namespace HIS.Cloud.Repo.Repository
             // exist.
             var leadSource = await _context.CrmLeadSources
                 .Where(x => x.SourceName.Contains("Social Media") && x.IsActive == true && x.IsDelete == false)
-                .Select(x => x.Id).FirstOrDefaultAsync();
+                .Select(x => (Guid?)x.Id).FirstOrDefaultAsync();
             return leadSource;
         }
     }

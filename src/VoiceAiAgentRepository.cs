@@ -13,6 +13,7 @@ namespace HIS.Cloud.Repo.Repository
     public class VoiceAiAgentRepository : IVoiceAiAgentRepository
     {
         private readonly HISDBConnect _context;
+        private DateTime? _pendingQueriedOn;
 
         public VoiceAiAgentRepository(HISDBConnect context)
         {
@@ -24,6 +25,7 @@ namespace HIS.Cloud.Repo.Repository
         /// </summary>
         public async Task<List<Lead>> GetPendingLeadsAsync()
         {
+            _pendingQueriedOn = DateTime.UtcNow;
             var syncState = await _context.VoiceAiSyncState.FirstOrDefaultAsync();
 
             var query = _context.CrmLeads
@@ -80,8 +82,8 @@ namespace HIS.Cloud.Repo.Repository
         }
 
         /// <summary>
-        /// Stamps the current time, not the time the lead query ran, so leads created during a run
-        /// fall before the new mark and are skipped next time.
+        /// Stamps the time the pending leads were last queried (the current time if they were not),
+        /// so leads created during a run are returned next time.
         /// </summary>
         public async Task UpdateSyncTimeAsync()
         {
@@ -92,14 +94,14 @@ namespace HIS.Cloud.Repo.Repository
                 state = new HIS.DBConnect.Entities.ExternalDataModule.VoiceAiSyncState
                 {
                     Id = Guid.NewGuid(),
-                    LastRunTime = DateTime.UtcNow
+                    LastRunTime = _pendingQueriedOn ?? DateTime.UtcNow
                 };
 
                 await _context.VoiceAiSyncState.AddAsync(state);
             }
             else
             {
-                state.LastRunTime = DateTime.UtcNow;
+                state.LastRunTime = _pendingQueriedOn ?? DateTime.UtcNow;
             }
 
             await _context.SaveChangesAsync();

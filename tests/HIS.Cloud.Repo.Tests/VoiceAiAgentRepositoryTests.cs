@@ -23,6 +23,10 @@ namespace HIS.Cloud.Repo.Tests
             });
 
             Assert.Equal(new[] { "Ann" }, (await repository.GetPendingLeadsAsync()).Select(x => x.FirstName));
+            await leads.InsertLeadsAsync(new List<Lead>
+            {
+                new Lead { FirstName = "Gus", Phone = "777", IsActive = true, CreatedOn = DateTime.UtcNow }
+            });
 
             await repository.UpdateSyncTimeAsync();
             await leads.InsertLeadsAsync(new List<Lead>
@@ -30,7 +34,7 @@ namespace HIS.Cloud.Repo.Tests
                 new Lead { FirstName = "Flo", Phone = "666", IsActive = true, CreatedOn = DateTime.UtcNow.AddSeconds(1) }
             });
 
-            Assert.Equal(new[] { "Flo" }, (await repository.GetPendingLeadsAsync()).Select(x => x.FirstName));
+            Assert.Equal(new[] { "Flo", "Gus" }, (await repository.GetPendingLeadsAsync()).Select(x => x.FirstName).Order());
         }
 
         [Fact]

@@ -36,20 +36,18 @@ namespace HIS.Cloud.Repo.Repository
         {
             // Matches any active status whose name contains "New" and takes the first without
             // ordering, so with several matches the pick is not fixed; null when none match.
-            var leadStatus =  await _context.CrmLeadStatuses
+            return await _context.CrmLeadStatuses
                 .Where(x => x.StatusName.Contains("New") && x.IsActive == true && x.IsDelete == false)
                 .Select(x => (Guid?)x.Id).FirstOrDefaultAsync();
-            return leadStatus;
         }
 
         public async Task<Guid?> GetLeadSourceIdSocialMediaAsync()
         {
             // Same substring rule as the status lookup; which match wins is not fixed when several
             // exist.
-            var leadSource = await _context.CrmLeadSources
+            return await _context.CrmLeadSources
                 .Where(x => x.SourceName.Contains("Social Media") && x.IsActive == true && x.IsDelete == false)
                 .Select(x => (Guid?)x.Id).FirstOrDefaultAsync();
-            return leadSource;
         }
     }
 }
